@@ -226,7 +226,7 @@ namespace Infragistics.WebUI.WebSchedule
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected bool ShouldSerializeWeekViewDayAreaStyle()
 		{
-			return Style.HasData( this.GetSubObject( WeekViewDayAreaStyleId ) as Style );
+			return Infragistics.WebUI.Shared.Style.HasData( this.GetSubObject( WeekViewDayAreaStyleId ) as Style );
 		}
 
 		/// <summary>
