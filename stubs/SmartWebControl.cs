@@ -187,6 +187,7 @@ namespace Infragistics.WebUI.WebControls
 		protected override void OnPreRender(EventArgs e)
 		{
 			base.OnPreRender(e);
+			this.EnsureRenderer();
 			ClientScriptManager scripts = this.Page.ClientScript;
 			Type type = this.GetControlType();
 			string script = this.JavaScriptFileName;

@@ -75,11 +75,13 @@ namespace WebSchedule.Tests
 		}
 
 		[Fact]
-		public void RowsShareTheHeightWithAMinimumAndAFallbackOutsideIE()
+		public void RowsShareTheHeightWithAMinimumAndAFallbackOutsideIEAndTablesGetSummaries()
 		{
-			string html = Render(page => page.View.Height = Unit.Pixel(100));
+			string html = Render(page => { page.View.Height = Unit.Pixel(100); page.View.Section508Compliant = true; });
 			Assert.Contains("width:550px;height:158px;", html);
 			Assert.Contains("height:44px", html);
+			Assert.Contains("summary=\"Week view\"", html);
+			Assert.Contains("<button type=\"button\" data-nav=\"Next\" title=\"Next week\">", html);
 
 			html = Render(page => { page.View.Height = Unit.Percentage(50); page.View.Width = Unit.Pixel(700); });
 			Assert.Contains("width:700px;height:350px;", html);
