@@ -109,13 +109,12 @@ namespace Infragistics.WebUI.WebSchedule
 
 		/// <summary>
 		/// Compares two DateTime values by whole minutes: ticks / 1000 / 60 would give minutes only
-		/// at 10,000 ticks per millisecond, so each step here is 6 ms, and large gaps can overflow
-		/// the int cast.
+		/// at 10,000 ticks per millisecond, so each step here is 6 ms.
 		/// </summary>
 		int System.Collections.IComparer.Compare(object x, object y)
         {
 			DateTime dtx = (DateTime)x;
-			return (int) ((dtx.Ticks - ((DateTime)y).Ticks)/1000/60);
+			return Math.Sign((dtx.Ticks - ((DateTime)y).Ticks)/1000/60);
         }
 
 		internal bool Section508Compliant

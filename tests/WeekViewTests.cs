@@ -27,6 +27,7 @@ namespace WebSchedule.Tests
 				page.Info.FirstDayOfWeek = FirstDayOfWeek.Monday;
 				page.Info.ActiveDayUtc = Day(16);
 				page.Info.Activities.Add(new Appointment { Subject = "Later", Location = "B", StartDateTimeUtc = Day(17, 14), Duration = TimeSpan.FromHours(1) });
+				page.Info.Activities.Add(new Appointment { Subject = "Months later", StartDateTimeUtc = Day(17, 15).AddDays(149) });
 				page.Info.Activities.Add(new Appointment { Subject = "Earlier", Location = "A", StartDateTimeUtc = Day(17, 9), Duration = TimeSpan.FromHours(1) });
 				page.Info.Activities.Add(new Appointment { Subject = "Next week", StartDateTimeUtc = Day(23, 9) });
 			});
