@@ -363,11 +363,11 @@ namespace Infragistics.WebUI.WebSchedule
 			double		firstDay = (int)this.WebScheduleInfo.FirstDayOfWeek;
 			double		day = (int)this.WebScheduleInfo.ActiveDayUtc.DayOfWeek;
 			
-			if (firstDay == 7)
+			if (firstDay == (int)FirstDayOfWeek.Default)
 				firstDay = (int)this.WebScheduleInfo.FirstDayOfWeekResolved;
 
-			if (firstDay == 0)
-				firstDay = 1;
+			if (firstDay == (int)DayOfWeek.Sunday)
+				firstDay = (int)DayOfWeek.Monday;
 
 			if (day == firstDay)
 				workDateUTC = this.WebScheduleInfo.ActiveDayUtc;
@@ -392,11 +392,11 @@ namespace Infragistics.WebUI.WebSchedule
 			double		firstDay = (int)this.WebScheduleInfo.FirstDayOfWeek;
 			double		day = (int)this.WebScheduleInfo.ActiveDayUtc.DayOfWeek;
 
-			if (firstDay == 7)
+			if (firstDay == (int)FirstDayOfWeek.Default)
 				firstDay = (int)this.WebScheduleInfo.FirstDayOfWeekResolved;
 
-			if (firstDay == 0)
-				firstDay = 1;
+			if (firstDay == (int)DayOfWeek.Sunday)
+				firstDay = (int)DayOfWeek.Monday;
 
 			if (day == firstDay)
 				workDateUTC = this.WebScheduleInfo.ActiveDayUtc;

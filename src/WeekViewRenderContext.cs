@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Web.UI.WebControls;
 
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.WebControls;
@@ -33,16 +34,16 @@ namespace Infragistics.WebUI.WebSchedule
 			this.activeDay = 
 				view.WebScheduleInfo.ConvertUtcToTimeZoneTime(view.WebScheduleInfo.ActiveDayUtc).Value.Date;
 
-			// Day numbers follow DayOfWeek, Sunday 0 to Saturday 6; a FirstDayOfWeek of 7 is
+			// Day numbers follow DayOfWeek, Sunday 0 to Saturday 6; FirstDayOfWeek.Default (7) is
 			// resolved through FirstDayOfWeekResolved, and Sunday is turned into Monday.
 			double	firstDay = (int)view.WebScheduleInfo.FirstDayOfWeek;
 			double	day = (int)activeDay.DayOfWeek;
 			
-			if (firstDay == 7)
+			if (firstDay == (int)FirstDayOfWeek.Default)
 				firstDay = (int)view.WebScheduleInfo.FirstDayOfWeekResolved;
 
-			if (firstDay == 0)
-				firstDay = 1;
+			if (firstDay == (int)DayOfWeek.Sunday)
+				firstDay = (int)DayOfWeek.Monday;
 
 			firstDate = new SmartDate(activeDay);
 
