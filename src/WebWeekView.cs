@@ -359,7 +359,7 @@ namespace Infragistics.WebUI.WebSchedule
 		/// </summary>
 		private void MoveNextWeek()
 		{
-			SmartDate  workDateUTC = new SmartDate();
+			SmartDate  workDateUTC;
 			double		firstDay = (int)this.WebScheduleInfo.FirstDayOfWeek;
 			double		day = (int)this.WebScheduleInfo.ActiveDayUtc.DayOfWeek;
 			
@@ -376,9 +376,7 @@ namespace Infragistics.WebUI.WebSchedule
 			else
 				workDateUTC = this.WebScheduleInfo.ActiveDayUtc.AddDays(-(day - firstDay));
 
-			SmartDate tmpUTC = workDateUTC.AddDays(7);
-		
-			this.WebScheduleInfo.FrameInterval.EndDate		= tmpUTC.AddDays(7);
+			this.WebScheduleInfo.FrameInterval.EndDate		= workDateUTC.AddDays(14);
 			this.WebScheduleInfo.ActiveDayUtc				= this.WebScheduleInfo.ActiveDayUtc.AddDays(7);
 		}
 		
@@ -388,7 +386,7 @@ namespace Infragistics.WebUI.WebSchedule
 		/// </summary>
 		private void MovePrevWeek()
 		{
-			SmartDate workDateUTC = new SmartDate();
+			SmartDate workDateUTC;
 			double		firstDay = (int)this.WebScheduleInfo.FirstDayOfWeek;
 			double		day = (int)this.WebScheduleInfo.ActiveDayUtc.DayOfWeek;
 
@@ -405,9 +403,7 @@ namespace Infragistics.WebUI.WebSchedule
 			else
 				workDateUTC = this.WebScheduleInfo.ActiveDayUtc.AddDays(-(day - firstDay));
 
-			SmartDate tmpUTC = workDateUTC.AddDays(-7);
-
-			this.WebScheduleInfo.FrameInterval.StartDate		= tmpUTC;
+			this.WebScheduleInfo.FrameInterval.StartDate		= workDateUTC.AddDays(-7);
 			this.WebScheduleInfo.ActiveDayUtc					= this.WebScheduleInfo.ActiveDayUtc.AddDays(-7);
 		}
 

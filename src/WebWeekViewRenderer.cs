@@ -64,15 +64,15 @@ namespace Infragistics.WebUI.WebSchedule
 		/// </summary>
 		protected override void RenderControlProperties(ArrayList propertyList, StringBuilder buffer)
 		{
-			propertyList.Add(((WebWeekView)smartWebControl).CaptionHeaderVisible);
-			propertyList.Add(((WebWeekView)smartWebControl).EnableAutoActivityDialogResolved);
-			propertyList.Add(((WebWeekView)smartWebControl).WebScheduleInfo.ClientID);
-			propertyList.Add(((WebWeekView)smartWebControl).ControlStyle);
-			propertyList.Add(((DayOrientedScheduleView)smartWebControl).CaptionHeaderStyle);
-			propertyList.Add(((WebWeekView)smartWebControl).WeekViewDayAreaStyle);
-			propertyList.Add((int)((WebScheduleViewBase)smartWebControl).NavigationAnimation);
-			propertyList.Add(((WebWeekView)smartWebControl).Section508Compliant);
-            propertyList.Add(((WebWeekView)smartWebControl).EnableKeyboardNavigation);
+			propertyList.Add(View.CaptionHeaderVisible);
+			propertyList.Add(View.EnableAutoActivityDialogResolved);
+			propertyList.Add(View.WebScheduleInfo.ClientID);
+			propertyList.Add(View.ControlStyle);
+			propertyList.Add(View.CaptionHeaderStyle);
+			propertyList.Add(View.WeekViewDayAreaStyle);
+			propertyList.Add((int)View.NavigationAnimation);
+			propertyList.Add(View.Section508Compliant);
+            propertyList.Add(View.EnableKeyboardNavigation);
 			
 			base.RenderControlProperties(propertyList, buffer);
 		}
@@ -109,7 +109,7 @@ namespace Infragistics.WebUI.WebSchedule
 				if (View.CaptionHeaderVisible)
 					renderContext.rowHeight -= DefaultCaptionHeight;
 
-				renderContext.rowHeight = (int)(renderContext.rowHeight / 3);
+				renderContext.rowHeight = renderContext.rowHeight / 3;
 
 				int minimumRowHeight = DefaultHeaderHeight+5+21;	// 5 - top inner border, 21 defaul appointment height
 

@@ -114,8 +114,7 @@ namespace Infragistics.WebUI.WebSchedule
 		/// </summary>
 		int System.Collections.IComparer.Compare(object x, object y)
         {
-			DateTime dtx = (DateTime)x;
-			return Math.Sign((dtx.Ticks - ((DateTime)y).Ticks)/1000/60);
+			return Math.Sign((((DateTime)x).Ticks - ((DateTime)y).Ticks)/1000/60);
         }
 
 		internal bool Section508Compliant
